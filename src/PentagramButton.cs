@@ -7,6 +7,14 @@ public class PentagramButton : MonoBehaviour
     public GameObject translation;
 
     /// <summary>
+    /// Unlocks the button without making it clickable, as Pentagram does for a researched module.
+    /// </summary>
+    public void Unlock()
+    {
+        Unlock(false);
+    }
+
+    /// <summary>
     /// Always swaps the runes for the translation, whether or not the button is made clickable.
     /// </summary>
     public void Unlock(bool enabled)

@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Engine state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on a reset engine with the game's GameManager prefab at hand.</summary>
+public abstract class GameTest
+{
+    protected readonly GameObject gmPrefab;
+
+    protected GameTest()
+    {
+        Engine.Reset();
+        gmPrefab = GamePrefabs.GameManager(GamePrefabs.DialogueManager());
+    }
+
+    protected static GameManager GM => GameObject.FindGameObjectWithTag("GM").GetComponent<GameManager>();
+
+    protected static string ActiveScene => SceneManager.GetActiveScene().name;
+
+    /// <summary>Registers a scene, loads it and runs its first frame.</summary>
+    protected static void Load(string scene, Action build = null)
+    {
+        Engine.AddScene(scene, build);
+        SceneManager.LoadScene(scene);
+        Engine.Frame();
+    }
+
+    /// <summary>A room as its scene holds it: a camera and a canvas with the room's RoomManager.</summary>
+    protected RoomManager Room(string name, bool miniGame = false)
+    {
+        new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        var canvas = new GameObject("Canvas") { tag = "Scene" };
+        canvas.AddComponent<Canvas>();
+        var room = canvas.AddComponent<RoomManager>();
+        room.roomName = name;
+        room.gmPrefab = gmPrefab;
+        room.miniGameMode = miniGame;
+        return room;
+    }
+
+    protected static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+}
