@@ -36,7 +36,7 @@ public class Calculator : MonoBehaviour
     /// <summary>
     /// Static, so every Calculator instance shares the chosen cure and result enums.
     /// </summary>
-    public static ChosenCure chosenCure;
+    public static ChosenCure chosenCure = ChosenCure.NULL;
     public static ZomBGoneResults zomBGoneResults;
     public static CeretrexoneResults ceretrexoneResults;
 

@@ -171,7 +171,7 @@ public class Connection : MonoBehaviour
         {
             // Tagging the chip "Captured" makes Peg keep its outline when the wire leaves it.
             currentChip.tag = "Captured";
-            currentChip.GetComponent<SpriteRenderer>().material.SetFloat("InnerOutlineFade", 0.025f);
+            currentChip.GetComponent<SpriteRenderer>().material.SetFloat("_InnerOutlineFade", 0.025f);
             currentChip = null;
         }
 

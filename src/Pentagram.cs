@@ -59,7 +59,7 @@ public class Pentagram : MonoBehaviour
             if(QuestLog.GetQuestState("Power Module") != QuestState.Success) {
                 powerButton.GetComponent<Button>().interactable = true;
                 //Hardcoded trigger for the Power Module.
-                QuestLog.SetQuestState("PowerModule", QuestState.Active);
+                QuestLog.SetQuestState("Power Module", QuestState.Active);
             }
             Debug.Log("Unlocking Causation Button");
         }

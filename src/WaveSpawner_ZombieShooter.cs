@@ -78,6 +78,11 @@ public class WaveSpawner_ZombieShooter : MonoBehaviour
                 StartCoroutine(SpawnWave(waves[nextWave]));
             }
         }
+        else
+        {
+            // Counts down by the frame's scaled time until the next wave is due.
+            waveCountdown -= Time.deltaTime;
+        }
     }
 
     void WaveCompleted()

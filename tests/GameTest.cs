@@ -43,4 +43,18 @@ public abstract class GameTest
     }
 
     protected static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+
+    protected static GameObject Hidden(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>Runs frames until done holds, at most max of them; returns whether it holds.</summary>
+    protected static bool Until(Func<bool> done, float deltaTime = 0.1f, int max = 300)
+    {
+        for (int i = 0; i < max && !done(); i++) Engine.Frame(deltaTime);
+        return done();
+    }
 }
