@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -49,6 +51,22 @@ public abstract class GameTest
         var go = new GameObject(name);
         go.SetActive(false);
         return go;
+    }
+
+    /// <summary>Wires every empty public field as the scene would: a component on a new object named
+    /// after the field, a hidden object, four hidden objects for an array, an empty list.</summary>
+    protected static T Wired<T>(T component) where T : Component
+    {
+        foreach (var field in typeof(T).GetFields().Where(f => !f.IsStatic && f.GetValue(component) == null))
+        {
+            var type = field.FieldType;
+            object value = typeof(Component).IsAssignableFrom(type) ? new GameObject(field.Name).AddComponent(type)
+                : type == typeof(GameObject) ? Hidden(field.Name)
+                : type == typeof(GameObject[]) ? Enumerable.Range(0, 4).Select(i => Hidden(field.Name + i)).ToArray()
+                : type == typeof(List<float>) ? new List<float>() : null;
+            if (value != null) field.SetValue(component, value);
+        }
+        return component;
     }
 
     /// <summary>Runs frames until done holds, at most max of them; returns whether it holds.</summary>

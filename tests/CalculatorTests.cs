@@ -1,0 +1,55 @@
+using System.Linq;
+using AwesomeCharts;
+using UnityEngine;
+using Xunit;
+
+// Job 13: the statistics calculator.
+public class CalculatorTests : GameTest
+{
+    Calculator calculator;
+
+    public CalculatorTests()
+    {
+        Load("Calculator", () => calculator = Wired(Add<Calculator>("Calculator")));
+    }
+
+    void Enter(string increment, string sampleSize, string acceptableRate)
+    {
+        calculator.dgafText.text = increment;
+        calculator.UpdateIncrement();
+        calculator.sampleSizeText.text = sampleSize;
+        calculator.UpdateSampleSize();
+        calculator.highestAcceptableFailureRateText.text = acceptableRate;
+        calculator.UpdateHighestAcceptableFailureRate();
+    }
+
+    [Fact]
+    public void SimulatesOnlyWithACureAndDrawsTheFailureRates()
+    {
+        Enter("5", "10", "1000");
+        calculator.AttemptSimulation();
+        Assert.Contains("No cure chosen!", Engine.Logs);
+        Assert.Empty(calculator.incorrectPercentages);
+
+        calculator.chooseZomBGone();
+        Assert.Equal(0.06f, calculator.zomBGoneWheel.fillAmount, 4);
+        Assert.Equal(0.01f, calculator.ceretrexoneWheel.fillAmount, 4);
+        calculator.AttemptSimulation();
+        var rates = calculator.incorrectPercentages;
+        Assert.Equal(100, rates.Count);
+        var line = Assert.Single(calculator.dataChart.GetChartData().DataSets);
+        Assert.Equal(rates, line.Entries.Select(e => e.Value));
+        Assert.Equal(100f, line.Entries.Last().Position);
+        Assert.Equal(Mathf.CeilToInt(rates.Max()), calculator.dataChart.AxisConfig.VerticalAxisConfig.Bounds.Max);
+        Assert.Equal((int)rates.Min(), calculator.dataChart.AxisConfig.VerticalAxisConfig.Bounds.Min);
+        Assert.True(calculator.dataChart.isDirty);
+        Assert.Equal("Simulation run 188000 times.", calculator.totalRoundsText.text);
+        Assert.StartsWith("Your Acceptable Failure Rate is lower", calculator.ratesticianText.text);
+
+        Assert.Equal("0", calculator.zomBGoneTrough_Cured.text);
+        Engine.Frame(1f, 10);
+        Assert.Equal(calculator.zomBGoneScoreStatic.ToString(), calculator.zomBGoneTrough_Cured.text);
+        Assert.Equal((94000 - calculator.zomBGoneScoreStatic).ToString(), calculator.zomBGoneTrough_Uncured.text);
+        Assert.True(calculator.zomBGoneCuredPile[3].activeSelf);
+    }
+}
