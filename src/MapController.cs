@@ -32,7 +32,7 @@ public class MapController : MonoBehaviour
         {
             case "Hallway":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false);}
+                if (f2Map.activeSelf) { f2Map.SetActive(false);}
 
                 // The array indexes depend on the order set in the inspector, so reordering the
                 // array moves the markers.
@@ -40,37 +40,37 @@ public class MapController : MonoBehaviour
                 break;
             case "Dining Room":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 f1indicators[4].SetActive(true);
                 break;
             case "Study":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 f1indicators[2].SetActive(true);
                 break;
             case "Kitchen":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 f1indicators[3].SetActive(true);
                 break;
             case "Den":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 f1indicators[6].SetActive(true);
                 break;
             case "Entrance":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 f1indicators[5].SetActive(true);
                 break;
             case "Door To Study":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 // "Door To Study" shares index 5 with "Entrance", so both rooms light the same
                 // marker.
@@ -78,13 +78,13 @@ public class MapController : MonoBehaviour
                 break;
             case "Laboratory":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 f1indicators[1].SetActive(true);
                 break;
             case "ZER":
                 //swap to the downstairs map if it's not already
-                if (f2Map.activeInHierarchy) { f2Map.SetActive(false); }
+                if (f2Map.activeSelf) { f2Map.SetActive(false); }
 
                 f1indicators[0].SetActive(true);
                 break;
