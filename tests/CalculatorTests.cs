@@ -52,4 +52,29 @@ public class CalculatorTests : GameTest
         Assert.Equal((94000 - calculator.zomBGoneScoreStatic).ToString(), calculator.zomBGoneTrough_Uncured.text);
         Assert.True(calculator.zomBGoneCuredPile[3].activeSelf);
     }
+
+    [Fact]
+    public void BadInputsAreRefusedWithTheirReasons()
+    {
+        Enter("-2", "0", "x");
+        calculator.AttemptSimulation();
+        Assert.Contains("Invalid DGAF!", Engine.Logs);
+        Assert.Contains("Invalid Sample Size!", Engine.Logs);
+        Assert.Equal(0, calculator.highestAcceptableFailureRate);
+        Assert.Empty(calculator.incorrectPercentages);
+    }
+
+    [Fact]
+    public void TheScrollWheelZoomsTheGraphWithinItsBounds()
+    {
+        var zoom = Add<GraphZoom>("Graph");
+        zoom.maxScale = 3f;
+        zoom.thingToZoom = new GameObject("Chart");
+        foreach (var (scroll, scale) in new[] { (0.5f, 1f), (1f, 2f), (5f, 3f), (-9f, 1f) })
+        {
+            Engine.SetAxis("Mouse ScrollWheel", scroll);
+            Engine.Frame();
+            Assert.Equal(scale, zoom.thingToZoom.transform.localScale.x);
+        }
+    }
 }

@@ -80,4 +80,80 @@ public class HackingTests : GameTest
         Assert.Equal(88f, wire.signalStrength, 3);
         Assert.Equal(88f, wire.maxStrength, 3);
     }
+
+    [Fact]
+    public void TheLinkIsCutByALongDragTheChipLimitOrAnUnreadyTarget()
+    {
+        tracker.greenChipLimit = tracker.greenChipsDefault = 1;
+        WireTo(Chip("GreenChip", 3f));
+        Assert.True(wire.connectionLostPanel.activeSelf);
+        Assert.Equal(0f, wire.signalStrength);
+        tracker.ResetTracking();
+        Assert.Equal(1, tracker.greenChipsNeeded);
+        Assert.Equal(0, tracker.greenChipsHave);
+
+        wire.connectionLostPanel.SetActive(false);
+        wire.signalStrength = 100f;
+        WireTo(Chip("Target", 4f));
+        Assert.True(wire.connectionLostPanel.activeSelf);
+        Assert.False(wire.winPanel.activeSelf);
+
+        wire.connectionLostPanel.SetActive(false);
+        WireTo(Chip("RedChip", 150f));
+        Assert.True(wire.connectionLostPanel.activeSelf);
+        var strength = wire.signalStrength;
+        Engine.SetMousePosition(new Vector3(0f, 170f, 0f));
+        wire.SendMessage("OnMouseDrag");
+        Assert.Equal(strength, wire.signalStrength);
+
+        var before = wire;
+        wire.Restart();
+        Engine.Frame();
+        Assert.True(before == null);
+        Assert.Equal(100f, wire.signalStrength);
+    }
+
+    [Fact]
+    public void PegsLightAndCaptureAndTheTutorialAndGuideStep()
+    {
+        var peg = Chip("Peg", 1f);
+        var player = Add<Collider2D>("Player");
+        player.tag = "Player";
+        peg.SendMessage("OnTriggerEnter2D", player);
+        Assert.Equal(0.025f, peg.GetComponent<SpriteRenderer>().material.GetFloat("_InnerOutlineFade"));
+        peg.SendMessage("OnTriggerExit2D", player);
+        Assert.Equal(0f, peg.GetComponent<SpriteRenderer>().material.GetFloat("_InnerOutlineFade"));
+        var target = peg.AddComponent<PegTarget>();
+        peg.AddComponent<CircleCollider2D>();
+        target.OnCollisionExit2D(new Collision2D(player.gameObject));
+        Assert.Equal("Peg", peg.tag);
+        target.OnCollisionEnter2D(new Collision2D(player.gameObject));
+        target.OnCollisionExit2D(new Collision2D(player.gameObject));
+        Assert.Equal("Captured", peg.tag);
+        Assert.False(peg.GetComponent<CircleCollider2D>().enabled);
+
+        var tutorial = Add<HackingIntroTutorial>("Tutorial");
+        tutorial.tutorialLines = new[] { "Hello", "Drag the wire", "Find the chips" };
+        tutorial.tutorialText = Add<TMPro.TextMeshPro>("Tutorial Text");
+        tutorial.tutorialText.gameObject.AddComponent<TMPro.TextMeshProEffect>();
+        tutorial.introBox = new GameObject("Intro Box");
+        tutorial.arrowIndicator = Hidden("Arrow");
+        foreach (var line in new[] { "Drag the wire", "Find the chips" })
+        {
+            Engine.Press(KeyCode.Return);
+            Engine.Frame();
+            Assert.Equal(line, tutorial.tutorialText.text);
+        }
+        Assert.True(tutorial.arrowIndicator.activeSelf);
+        Assert.Equal(2, tutorial.tutorialText.GetComponent<TMPro.TextMeshProEffect>().timesPlayed);
+        tutorial.UpdateText();
+        Assert.False(tutorial.introBox.activeSelf);
+
+        var guide = Add<HackingToggleGuide>("Guide");
+        guide.gameObject.AddComponent<Animator>();
+        guide.ToggleAnimatorBool();
+        Assert.True(guide.GetComponent<Animator>().GetBool("IsOpen"));
+        guide.ToggleAnimatorBool();
+        Assert.False(guide.GetComponent<Animator>().GetBool("IsOpen"));
+    }
 }
