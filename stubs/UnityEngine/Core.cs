@@ -17,7 +17,6 @@ namespace UnityEngine
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3
@@ -96,7 +95,6 @@ namespace UnityEngine
         /// <summary>The frame's time in seconds, scaled by timeScale.</summary>
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1f;
-        public static float time => (float)Engine.time;
     }
 
     public enum KeyCode { B, I, Return, Escape, LeftShift, LeftArrow, RightArrow }

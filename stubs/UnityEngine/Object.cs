@@ -138,7 +138,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
@@ -160,9 +160,7 @@ namespace UnityEngine
 
         public void SetParent(Transform newParent) => Engine.SetParent(gameObject, newParent ? newParent.gameObject : null);
 
-        public int childCount => gameObject.children.Count;
         public Transform GetChild(int index) => gameObject.children[index].transform;
-        public IEnumerator GetEnumerator() => gameObject.children.Select(c => c.transform).ToList().GetEnumerator();
     }
 
     public class RectTransform : Transform

@@ -6,13 +6,12 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) => Engine.LoadScene(sceneName);
         public static void LoadScene(int sceneBuildIndex) => Engine.LoadScene(sceneBuildIndex);
-        public static Scene GetActiveScene() => new Scene { name = Engine.ActiveSceneName, buildIndex = Engine.activeScene };
+        public static Scene GetActiveScene() => new Scene { name = Engine.ActiveSceneName };
     }
 }
