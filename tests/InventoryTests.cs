@@ -133,15 +133,22 @@ public class InventoryTests : GameTest
         Assert.False(slot.icon.enabled);
     }
 
+    /// <summary>Gives the item and drags its icon by delta out of the first slot.</summary>
+    DragDrop Drag(InventoryItem item, Vector2 delta, out PointerEventData drag)
+    {
+        Give(item);
+        var icon = slots[0].GetComponentInChildren<DragDrop>();
+        drag = new PointerEventData { pointerDrag = icon.gameObject, delta = delta };
+        icon.OnBeginDrag(drag);
+        icon.OnDrag(drag);
+        return icon;
+    }
+
     [Fact]
     public void DroppingTheRightItemUsesItAndStartsTheConversation()
     {
-        Give(key);
-        var icon = slots[0].GetComponentInChildren<DragDrop>();
-        var drag = new PointerEventData { pointerDrag = icon.gameObject, delta = new Vector2(30f, 40f) };
-        icon.OnBeginDrag(drag);
+        var icon = Drag(key, new Vector2(30f, 40f), out var drag);
         Assert.Equal(0.4f, icon.GetComponent<CanvasGroup>().alpha);
-        icon.OnDrag(drag);
         Assert.Equal(new Vector2(30f, 40f), icon.GetComponent<RectTransform>().anchoredPosition);
         door.OnPointerEnter(drag);
         Assert.Equal(1f, door.GetComponent<Image>().material.GetFloat("_OuterOutlineFade"));
@@ -160,11 +167,7 @@ public class InventoryTests : GameTest
     [Fact]
     public void AWrongItemDoesNothingAndAnEndedDragGlidesBack()
     {
-        Give(lamp);
-        var icon = slots[0].GetComponentInChildren<DragDrop>();
-        var drag = new PointerEventData { pointerDrag = icon.gameObject, delta = new Vector2(10f, 0f) };
-        icon.OnBeginDrag(drag);
-        icon.OnDrag(drag);
+        var icon = Drag(lamp, new Vector2(10f, 0f), out var drag);
         door.OnDrop(drag);
         Assert.Same(lamp, slots[0].currentItem);
         Assert.Equal(QuestState.Unassigned, QuestLog.GetQuestState("Use Lamp"));

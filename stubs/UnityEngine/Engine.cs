@@ -220,7 +220,6 @@ namespace UnityEngine
             if (!obj) return;
             if (obj is GameObject go)
             {
-                go.destroyed = true;
                 foreach (var node in Tree(go)) node.destroyed = true;
                 Refresh(go);
                 foreach (var node in Tree(go)) node.components.ForEach(c => c.destroyed = true);
@@ -229,14 +228,10 @@ namespace UnityEngine
             }
             else if (obj is Component component)
             {
+                // Refresh sees the destroyed behaviour first: OnDisable, and its coroutines end.
                 component.destroyed = true;
+                Refresh(component.gameObject);
                 component.gameObject.components.Remove(component);
-                if (component is MonoBehaviour mb)
-                {
-                    routines.RemoveAll(r => r.owner == mb);
-                    if (mb.live) Call(mb, "OnDisable", new object[0]);
-                    mb.live = false;
-                }
             }
             else obj.destroyed = true;
         }
