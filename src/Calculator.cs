@@ -319,11 +319,11 @@ public class Calculator : MonoBehaviour
         // If the two rates are exactly equal, neither branch runs and the previous message stays.
         if (highestFailureRateFinder > highestAcceptableFailureRate)
         {
-            ratesticianText.text = "Your Acceptable Failure Rate is too high! Consider adjusting your simulation?";
+            ratesticianText.text = "Your Acceptable Failure Rate is lower than the highest failure rate! Adjust your resources?";
         }
         if (highestFailureRateFinder < highestAcceptableFailureRate)
         {
-            ratesticianText.text = "Your Acceptable Failure Rate is lower than the highest failure rate! Adjust your resources?";
+            ratesticianText.text = "Your Acceptable Failure Rate is too high! Consider adjusting your simulation?";
         }
 
         // for the sake of visualizing the graph, we need to ensure that the min and max are actually the min and max. (logically.)

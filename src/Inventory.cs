@@ -45,6 +45,7 @@ public class Inventory : MonoBehaviour
         foreach (Slot slot in slots) {
             if (slot.currentItem == null) {
                 slot.AddItemToSlot(item);
+                items.Add(item);
                 return;
             }
         }
@@ -53,6 +54,7 @@ public class Inventory : MonoBehaviour
     public void Remove(InventoryItem item) {
         // Uses the slot number stored on the item when it was added.
         slots[item.slotNumber].RemoveItemFromSlot();
+        items.Remove(item);
         
     }
 

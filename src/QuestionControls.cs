@@ -17,7 +17,8 @@ public class QuestionControls : MonoBehaviour
     public static bool q3Active;
 
     /// <summary>
-    /// Static, so Q1Active, Q2Active and Q3Active clear it for every instance; it is set elsewhere.
+    /// Static, so Q1Active, Q2Active and Q3Active clear it for every instance; QuizQuestion.ShowAnswer
+    /// sets it.
     /// </summary>
     public static bool readyToSwitch;
 
@@ -48,7 +49,7 @@ public class QuestionControls : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.Return) && q1Active && readyToSwitch == true)
         {
             q1.GetComponent<Button>().interactable = true;
-            q3.GetComponent<Animator>().SetTrigger("Normal");
+            q1.GetComponent<Animator>().SetTrigger("Normal");
 
             Debug.Log("Button active again");
             // Each qualifying press adds one, even if the same question is answered twice.
@@ -57,7 +58,7 @@ public class QuestionControls : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Return) && q2Active && readyToSwitch == true)
         {
             q2.GetComponent<Button>().interactable = true;
-            q3.GetComponent<Animator>().SetTrigger("Normal");
+            q2.GetComponent<Animator>().SetTrigger("Normal");
             Debug.Log("Button active again");
             answersCompleted += 1;
 
@@ -83,7 +84,7 @@ public class QuestionControls : MonoBehaviour
     /// Marks question 1 as current and clears the other flags, so only one question is ever active
     /// at a time.
     /// </summary>
-    public static void Q1Active()
+    public void Q1Active()
     {
         q1Active = true;
         q2Active = false;
@@ -91,14 +92,14 @@ public class QuestionControls : MonoBehaviour
         readyToSwitch = false;
     }
 
-    public static void Q2Active()
+    public void Q2Active()
     {
         q2Active = true;
         q1Active = false;
         q3Active = false;
         readyToSwitch = false;
     }
-    public static void Q3Active()
+    public void Q3Active()
     {
         q3Active = true;
         q1Active = false;

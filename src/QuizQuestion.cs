@@ -18,6 +18,7 @@ public class QuizQuestion : MonoBehaviour
     public void ShowAnswer()
     {
         answer.SetActive(true);
+        QuestionControls.readyToSwitch = true;
     }
 
     /// <summary>

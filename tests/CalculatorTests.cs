@@ -44,7 +44,7 @@ public class CalculatorTests : GameTest
         Assert.Equal((int)rates.Min(), calculator.dataChart.AxisConfig.VerticalAxisConfig.Bounds.Min);
         Assert.True(calculator.dataChart.isDirty);
         Assert.Equal("Simulation run 188000 times.", calculator.totalRoundsText.text);
-        Assert.StartsWith("Your Acceptable Failure Rate is lower", calculator.ratesticianText.text);
+        Assert.StartsWith("Your Acceptable Failure Rate is too high", calculator.ratesticianText.text);
 
         Assert.Equal("0", calculator.zomBGoneTrough_Cured.text);
         Engine.Frame(1f, 10);

@@ -98,8 +98,7 @@ public class InventoryTests : GameTest
         Assert.DoesNotContain(slots, s => s.currentItem == coin);
 
         inventory.Remove(lamp);
-        inventory.space = 3;
-        inventory.items = new List<InventoryItem> { key, lamp };
+        inventory.space = 2;
         Give(coin);
         Assert.Null(slots[1].currentItem);
         Assert.Contains("No more space in inventory.", Engine.Logs);

@@ -70,29 +70,29 @@ public class ScreenTests : GameTest
             quiz.trigger = Add<DialogueSystemTrigger>("After Quiz");
             quiz.trigger.conversation = "Quiz/Done";
             controls = Add<QuestionControls>("Controls");
-            controls.q1 = Add<Button>("Q1").gameObject;
-            controls.q2 = Add<Button>("Q2").gameObject;
-            controls.q3 = Add<Button>("Q3").gameObject;
-            controls.q3.AddComponent<Animator>();
+            controls.q1 = Add<Animator>("Q1").gameObject;
+            controls.q2 = Add<Animator>("Q2").gameObject;
+            controls.q3 = Add<Animator>("Q3").gameObject;
+            foreach (var question in new[] { controls.q1, controls.q2, controls.q3 }) question.AddComponent<Button>();
             controls.contButton = Hidden("Continue");
         });
         quiz.CheckToggles(2);
         Assert.True(quiz.submitButton.interactable);
-        quiz.ShowAnswer();
-        Assert.True(quiz.answer.activeSelf);
         quiz.SwitchOut();
         Engine.Frame(0.5f);
         Assert.Equal(1, quiz.GetComponent<Canvas>().sortingOrder);
 
-        foreach (var answered in new System.Action[] { QuestionControls.Q1Active, QuestionControls.Q2Active, QuestionControls.Q3Active })
+        foreach (var click in new System.Action[] { controls.Q1Active, controls.Q2Active, controls.Q3Active })
         {
             Assert.False(controls.contButton.activeSelf);
-            answered();
-            QuestionControls.readyToSwitch = true;
+            click();
+            quiz.ShowAnswer();
+            Assert.True(quiz.answer.activeSelf);
             Engine.Press(KeyCode.Return);
             Engine.Frame();
         }
         Assert.True(controls.contButton.activeSelf);
+        Assert.All(new[] { controls.q1, controls.q2, controls.q3 }, q => Assert.Equal(new[] { "Normal" }, q.GetComponent<Animator>().triggers));
 
         Time.timeScale = 0f;
         quiz.CloseQuiz();
