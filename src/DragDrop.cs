@@ -36,7 +36,7 @@ public class DragDrop : MonoBehaviour, IPointerDownHandler, IBeginDragHandler, I
     public void UseItem()
     {
         //first resets inventory
-        GetComponentInParent<Slot>().RemoveItemFromSlot();
+        GetComponentInParent<Inventory>().Remove(item);
         GetComponentInParent<Inventory>().inventoryToggle.ToggleInventory();
 
         //then resets image

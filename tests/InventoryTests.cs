@@ -155,6 +155,7 @@ public class InventoryTests : GameTest
         door.OnDrop(drag);
         Assert.Equal(QuestState.Success, QuestLog.GetQuestState("Use Key"));
         Assert.Null(slots[0].currentItem);
+        Assert.DoesNotContain(key, inventory.items);
         Assert.True(inventory.inventoryToggle.inventoryIsOn);
         Assert.Equal(new[] { "Door/Open" }, DialogueSystemTrigger.startedConversations);
         Assert.Equal(0f, door.GetComponent<Image>().material.GetFloat("_OuterOutlineFade"));
