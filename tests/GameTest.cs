@@ -44,6 +44,16 @@ public abstract class GameTest
         return room;
     }
 
+    /// <summary>An item with an icon, whose drop on a scene object sets the quest "Use " + name.</summary>
+    protected static InventoryItem Item(string name)
+    {
+        var item = ScriptableObject.CreateInstance<InventoryItem>();
+        item.name = name;
+        item.icon = new Sprite();
+        item.questInfo = "Use " + name;
+        return item;
+    }
+
     protected static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 
     protected static GameObject Hidden(string name)

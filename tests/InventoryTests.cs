@@ -47,15 +47,6 @@ public class InventoryTests : GameTest
         slots = inventory.slots.ToArray();
     }
 
-    static InventoryItem Item(string name)
-    {
-        var item = ScriptableObject.CreateInstance<InventoryItem>();
-        item.name = name;
-        item.icon = new Sprite();
-        item.questInfo = "Use " + name;
-        return item;
-    }
-
     void Give(InventoryItem item)
     {
         var giver = Add<GiveItem>("Giver");

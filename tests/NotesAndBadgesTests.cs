@@ -5,20 +5,12 @@ using Xunit;
 // Jobs 8 and 9: the notes folder and achievements.
 public class NotesAndBadgesTests : GameTest
 {
-    static InventoryItem Note(string name)
-    {
-        var note = ScriptableObject.CreateInstance<InventoryItem>();
-        note.name = name;
-        note.icon = new Sprite();
-        return note;
-    }
-
     [Fact]
     public void PickedUpNotesFillTheFolderUpToSix()
     {
         Folder_Control.instance = null;
         FolderUI ui = null;
-        var letter = Note("Letter");
+        var letter = Item("Letter");
         Load("Study", () =>
         {
             Add<Folder_Control>("Folder");
@@ -41,12 +33,12 @@ public class NotesAndBadgesTests : GameTest
 
         Folder_Control.instance.Remove(letter);
         Assert.False(slots[0].icon.enabled);
-        for (int i = 0; i < 7; i++) Folder_Control.instance.Add(Note("Page " + i));
+        for (int i = 0; i < 7; i++) Folder_Control.instance.Add(Item("Page " + i));
         Assert.Equal(6, Folder_Control.instance.notes.Count);
         Assert.Contains("No more space in inventory.", Engine.Logs);
 
         var picker = Add<AddItem>("Spoon");
-        picker.item = Note("Spoon");
+        picker.item = Item("Spoon");
         picker.PickUp();
         Assert.Contains("Adding Spoon to inventory", Engine.Logs);
         Assert.DoesNotContain(Folder_Control.instance.notes, n => n.name == "Spoon");
