@@ -7,7 +7,12 @@ var gameManagerPrefab = GamePrefabs.GameManager(GamePrefabs.DialogueManager());
 Engine.AddScene("Title Screen", () => GamePrefabs.TitleScene(gameManagerPrefab));
 foreach (var scene in new[] { "_Intro", "Entrance", "Board Room", "Zombie Wrangler", "ZombieShooter_3D", "Contraption" })
 {
-    Engine.AddScene(scene);
+    // Each scene holds a camera and its canvas tagged "Scene".
+    Engine.AddScene(scene, () =>
+    {
+        new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        new GameObject("Canvas") { tag = "Scene" }.AddComponent<Canvas>();
+    });
 }
 
 SceneManager.LoadScene(0);
@@ -26,6 +31,7 @@ for (int i = 0; i < 100 && SceneManager.GetActiveScene().name != "_Intro"; i++)
 var sameGm = GameObject.FindGameObjectWithTag("GM").GetComponent<GameManager>();
 Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name + "; same GM kept: " + (sameGm == gm));
 Console.WriteLine("Regular UI: room label shown " + gm.roomLabel.activeSelf + ", inventory shown " + gm.inventory.gameObject.activeSelf);
+Console.WriteLine("Canvas camera set: " + (GameObject.Find("Canvas").GetComponent<Canvas>().worldCamera == Camera.main));
 
 Console.WriteLine("Exit pressed");
 title.ExitGame();

@@ -16,16 +16,14 @@ public class BoardRoom : MonoBehaviour
         // Time scale is reset to 1 because a previous scene may have left it changed.
         Time.timeScale = 1f;
 
-        if (QuestLog.GetQuestState("Play Wrangler") == QuestState.Success)
+        if (QuestLog.GetQuestState("Play Wrangler") == QuestState.Success && QuestLog.GetQuestState("Play Zombie Shooter") != QuestState.Success)
         {
-            // After Wrangler alone, this conversation starts; with both minigames done, the next
-            // check starts a second conversation on the same trigger.
+            // After Wrangler alone, only this conversation starts.
             TriggerConversation("Module1/ScientificMethod");
 
             Debug.Log("Hello.....");
         }
-
-        if (QuestLog.GetQuestState("Play Wrangler") == QuestState.Success && QuestLog.GetQuestState("Play Zombie Shooter") == QuestState.Success)
+        else if (QuestLog.GetQuestState("Play Wrangler") == QuestState.Success && QuestLog.GetQuestState("Play Zombie Shooter") == QuestState.Success)
         {
             TriggerConversation("Module1/PostShooterDialogue");
 
@@ -33,8 +31,7 @@ public class BoardRoom : MonoBehaviour
         }
         else
         {
-            // When both minigames are not done, the trigger's default conversation starts,
-            // including right after the Wrangler one above.
+            // With Wrangler not done, the trigger's default conversation starts.
             trigger.OnUse();
         }
     }

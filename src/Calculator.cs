@@ -199,22 +199,20 @@ public class Calculator : MonoBehaviour
         // simulation begins here
         for (int i = 0; i < 100; i++)
         {
-            // Reset once per round, not per trial, so timesRight keeps adding up across all
-            // constantStatic trials of a round.
-            timesWrong = 0;
-            timesRight = 0;
-
             for (int j = 0; j < constantStatic; j++)
             {
+                // Reset for each trial, so each trial is judged on its own rolls.
+                timesWrong = 0;
+                timesRight = 0;
 
                 // do the rolls.
                 for (int k1 = 0; k1 < totalSampleSize; k1++ )
                 {
-                    // The int overload of Random.Range excludes its maximum, so rolls are 0..98.
-                    // "<= percentage" passes percentage + 1 of the 99 values, e.g. percentage 1
-                    // passes 0 and 1.
-                    randomNumber = Random.Range(0, 99);
-                    if (randomNumber <= zomBGonePercentage)
+                    // The int overload of Random.Range excludes its maximum, so rolls are 0..99.
+                    // "< percentage" passes percentage of the 100 values, e.g. percentage 1
+                    // passes 0.
+                    randomNumber = Random.Range(0, 100);
+                    if (randomNumber < zomBGonePercentage)
                     {
                         zomBGoneScore++;
                         zomBGoneScoreStatic++;
@@ -232,8 +230,8 @@ public class Calculator : MonoBehaviour
 
                 for (int k2 = 0; k2 < totalSampleSize; k2++)
                 {
-                    randomNumber = Random.Range(0, 99);
-                    if (randomNumber <= ceretrexonePercentage)
+                    randomNumber = Random.Range(0, 100);
+                    if (randomNumber < ceretrexonePercentage)
                     {
                         ceretrexoneScore++;
                         ceretrexoneScoreStatic++;
@@ -270,13 +268,12 @@ public class Calculator : MonoBehaviour
                 }
                 
 
-                if (increment < confidenceIntervalLow && increment > confidenceIntervalHigh)
+                // Counts when the interval holds the true difference, the increment as a proportion.
+                if (increment / 100f > confidenceIntervalLow && increment / 100f < confidenceIntervalHigh)
                 {
                     timesRight++;
                 }
                 
-                // Uses the round's accumulated timesRight, so timesWrong goes negative once
-                // timesRight exceeds sampleSize.
                 timesWrong = sampleSize - timesRight;
                 
                 // A tie counts toward neither overall counter.
@@ -312,9 +309,9 @@ public class Calculator : MonoBehaviour
         StartCoroutine(WaitForAnim());
         Debug.Log("Highest Failure Rate: " + highestFailureRateFinder.ToString());
         highestFailureRateText.text = "Highest Failure Rate: " + highestFailureRateFinder.ToString() + "%";
-        // sampleSize × 2 cures × constant × (99 − increment). For 10, 100 and 5 that is 10 × 2 ×
-        // 100 × 94 = 188000.
-        totalRoundsText.text = "Simulation run " + (sampleSize * 2 * constant * (100 - (1 + increment))).ToString() + " times.";
+        // sampleSize × 2 cures × constant × 100 rounds. For 10, 100 and 5 that is 10 × 2 × 100 ×
+        // 100 = 200000.
+        totalRoundsText.text = "Simulation run " + (sampleSize * 2 * constant * 100).ToString() + " times.";
 
         // If the two rates are exactly equal, neither branch runs and the previous message stays.
         if (highestFailureRateFinder > highestAcceptableFailureRate)
@@ -355,6 +352,8 @@ public class Calculator : MonoBehaviour
 
         dataSet.UseBezier = false;
 
+        // The previous run's line is cleared first, so only this run is drawn.
+        dataChart.GetChartData().DataSets.Clear();
         dataChart.GetChartData().DataSets.Add(dataSet);
 
         
@@ -366,10 +365,10 @@ public class Calculator : MonoBehaviour
     {
         yield return new WaitForSeconds(10);
 
-        // Uncured is the reported roll count for one cure minus its cures. For 10, 100 and 5 that
-        // is 94000 − cures.
-        inverseZomBGoneScoreStatic = sampleSize * constant * (100 - (1 + increment)) - zomBGoneScoreStatic;
-        inverseCeretrexoneScoreStatic = sampleSize * constant * (100 - (1 + increment)) - ceretrexoneScoreStatic;
+        // Uncured is the roll count for one cure over the 100 rounds minus its cures. For 10, 100
+        // and 5 that is 100000 − cures.
+        inverseZomBGoneScoreStatic = sampleSize * constant * 100 - zomBGoneScoreStatic;
+        inverseCeretrexoneScoreStatic = sampleSize * constant * 100 - ceretrexoneScoreStatic;
 
         // When the two counts are equal, both branches run and both pile pairs are shown. Each
         // pile array needs at least 4 entries.
@@ -436,8 +435,9 @@ public class Calculator : MonoBehaviour
 
     public void UpdateConstant(string newVal)
     {
-        // A failed parse sets constant to 0, and the trial loop then runs zero times.
-        int.TryParse(newVal, out constant);
+        // A failed parse keeps the previous constant.
+        if (!int.TryParse(newVal, out int parsed)) { return; }
+        constant = parsed;
         constantStatic = constant;
     }
 
@@ -445,8 +445,8 @@ public class Calculator : MonoBehaviour
     {
         // A failed parse sets increment to 0.
         int.TryParse(dgafText.text, out increment);
-        // Zero matches neither branch, so dgafOk keeps its previous value; it starts false.
-        if(increment < 0)
+        // Zero or a failed parse makes the increment invalid; dgafOk starts false.
+        if(increment <= 0)
         {
             dgafOk = false;
         }

@@ -127,5 +127,13 @@ public class ChipTracker : MonoBehaviour
         redChipsNeeded = redChipsDefault;
         greenChipsNeeded = greenChipsDefault;
         blueChipsNeeded = blueChipsDefault;
+        // The goals must be met again, and the texts show the restored counts.
+        redChipsDone = false;
+        greenChipsDone = false;
+        blueChipsDone = false;
+        connection.GetComponent<Connection>().ableToConnect = false;
+        redChipText.text = "x" + redChipsNeeded.ToString();
+        greenChipText.text = "x" + greenChipsNeeded.ToString();
+        blueChipText.text = "x" + blueChipsNeeded.ToString();
     }
 }

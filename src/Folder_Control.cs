@@ -32,8 +32,8 @@ public class Folder_Control : MonoBehaviour
     public List<InventoryItem> notes = new List<InventoryItem>();
     public void Add(InventoryItem note)
     {
-        // A seventh note is refused with a log and no callback.
-        if(notes.Count >= 6)
+        // A note past space is refused with a log and no callback.
+        if(notes.Count >= space)
             {
                 Debug.Log("No more space in inventory.");
                 return;

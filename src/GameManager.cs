@@ -123,6 +123,8 @@ public class GameManager : MonoBehaviour
         loadingScreen.gameObject.SetActive(false);
         SceneManager.LoadScene(sceneName);
         loadingScreen.gameObject.SetActive(true);
+        // The load takes effect at the next frame; waiting for it finds the new scene's canvas.
+        yield return null;
         //Ensures that the game can find the proper camera EVERY TIME after scene load.
         GameObject.FindGameObjectWithTag("Scene").GetComponent<Canvas>().worldCamera = Camera.main;
     }

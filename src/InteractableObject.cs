@@ -52,6 +52,8 @@ public class InteractableObject : MonoBehaviour, IDropHandler, IPointerEnterHand
     public void OnDrop(PointerEventData eventData)
     {
         draggedObject = eventData.pointerDrag;
+        //stop if the dragged object is not a drag and drop item
+        if (!draggedObject.GetComponent<DragDrop>()) { return; }
         // The quest name comes from the dragged item, not from this object.
         string questname = draggedObject.GetComponent<DragDrop>().item.questInfo;
 

@@ -38,13 +38,15 @@ public class Slot : MonoBehaviour, IDropHandler
 
     public void ShowItemDetails()
     {
+        //stop if no item
+        if (currentItem == null) { return; }
+
         // Deactivating the text before updating it and reactivating it afterwards restarts
         // anything tied to the text object being enabled.
         if (itemText.gameObject.activeInHierarchy)
         {
             itemText.gameObject.SetActive(false);
         }
-        // Throws when the slot is empty, because currentItem is null.
         itemText.text = "<b>" + currentItem.name + "</b>" + " - " + currentItem.description;
         if (!itemText.gameObject.activeInHierarchy)
         {

@@ -43,14 +43,20 @@ public class CalculatorTests : GameTest
         Assert.Equal(Mathf.CeilToInt(rates.Max()), calculator.dataChart.AxisConfig.VerticalAxisConfig.Bounds.Max);
         Assert.Equal((int)rates.Min(), calculator.dataChart.AxisConfig.VerticalAxisConfig.Bounds.Min);
         Assert.True(calculator.dataChart.isDirty);
-        Assert.Equal("Simulation run 188000 times.", calculator.totalRoundsText.text);
+        Assert.Equal("Simulation run 200000 times.", calculator.totalRoundsText.text);
         Assert.StartsWith("Your Acceptable Failure Rate is too high", calculator.ratesticianText.text);
 
         Assert.Equal("0", calculator.zomBGoneTrough_Cured.text);
         Engine.Frame(1f, 10);
         Assert.Equal(calculator.zomBGoneScoreStatic.ToString(), calculator.zomBGoneTrough_Cured.text);
-        Assert.Equal((94000 - calculator.zomBGoneScoreStatic).ToString(), calculator.zomBGoneTrough_Uncured.text);
+        Assert.Equal((100000 - calculator.zomBGoneScoreStatic).ToString(), calculator.zomBGoneTrough_Uncured.text);
         Assert.True(calculator.zomBGoneCuredPile[3].activeSelf);
+
+        // Each trial stands alone and counts when its interval holds the increment: with samples
+        // of 4 and an increment of 20, about one trial in thirteen fails over the whole run.
+        Enter("20", "4", "1000");
+        calculator.AttemptSimulation();
+        Assert.InRange(calculator.incorrectPercentages.Last(), 4f, 12f);
     }
 
     [Fact]

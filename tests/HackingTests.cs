@@ -91,6 +91,7 @@ public class HackingTests : GameTest
         tracker.ResetTracking();
         Assert.Equal(1, tracker.greenChipsNeeded);
         Assert.Equal(0, tracker.greenChipsHave);
+        Assert.False(tracker.greenChipsDone);
 
         wire.connectionLostPanel.SetActive(false);
         wire.signalStrength = 100f;

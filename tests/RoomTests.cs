@@ -7,7 +7,11 @@ public class RoomTests : GameTest
     [Fact]
     public void RoomSceneCreatesTheGmAndLoadLevelChangesSceneAfterTheFade()
     {
-        Engine.AddScene("Dining Room");
+        Engine.AddScene("Dining Room", () =>
+        {
+            new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            new GameObject("Canvas") { tag = "Scene" }.AddComponent<Canvas>();
+        });
         Load("Entrance", () => Room("Entrance"));
         var gm = GM;
         Assert.Equal("Entrance", gm.roomLabelText.text);
@@ -25,5 +29,6 @@ public class RoomTests : GameTest
         Engine.Frame(0.05f, 2);
         Assert.Equal("Dining Room", ActiveScene);
         Assert.Same(gm, GM);
+        Assert.Same(Camera.main, GameObject.Find("Canvas").GetComponent<Canvas>().worldCamera);
     }
 }

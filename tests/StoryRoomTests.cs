@@ -26,7 +26,7 @@ public class StoryRoomTests : GameTest
         QuestLog.SetQuestState("Play Wrangler", QuestState.Success);
         QuestLog.SetQuestState("Play Zombie Shooter", QuestState.Success);
         var board = BoardRoomScene();
-        Assert.Equal(new[] { "Module1/ScientificMethod", "Module1/PostShooterDialogue" }, DialogueSystemTrigger.startedConversations);
+        Assert.Equal(new[] { "Module1/PostShooterDialogue" }, DialogueSystemTrigger.startedConversations);
         Assert.False(GM.inventory.gameObject.activeSelf);
         board.FinishScientificModule();
         Assert.Equal(QuestState.Active, QuestLog.GetQuestState("Causation Module"));
@@ -38,11 +38,14 @@ public class StoryRoomTests : GameTest
         Assert.Equal("ZombieShooter_3D", ActiveScene);
     }
 
-    [Fact]
-    public void WithNoMinigameDoneTheBoardRoomStartsItsOwnConversation()
+    [Theory]
+    [InlineData(QuestState.Unassigned, "Module1/Welcome")]
+    [InlineData(QuestState.Success, "Module1/ScientificMethod")]
+    public void WithTheShooterNotDoneTheBoardRoomStartsOneConversation(QuestState wrangler, string conversation)
     {
+        QuestLog.SetQuestState("Play Wrangler", wrangler);
         BoardRoomScene();
-        Assert.Equal(new[] { "Module1/Welcome" }, DialogueSystemTrigger.startedConversations);
+        Assert.Equal(new[] { conversation }, DialogueSystemTrigger.startedConversations);
     }
 
     [Fact]
